@@ -104,6 +104,7 @@ public class MyEnemyCreater : MonoBehaviour
             int waveValue = 0;
             List<GameObject> gameObjects = new List<GameObject>();
             Enemy EnemyInWave = GameConfig.Instance.GetWaveEnemy(wave);
+            GameConfig.Instance.CurrentWave = wave;
 
             // 波次血量为0 则没有敌人生成
             if (GameConfig.Instance.CurrentLevel.Waves[wave - 1] == 0)

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class BoundryPos
+{
+    public float xMin, xMax, yMin, yMax;
+}

@@ -1,0 +1,5 @@
+public enum HongBaoOrYuanBao
+{
+    HongBao,
+    YuanBao
+}

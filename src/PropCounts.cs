@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public struct PropCounts
+{
+    public int Level;
+    public int Count;
+}

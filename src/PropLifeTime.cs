@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public struct PropLifeTime
+{
+    public string Type;
+    public int Seconds;
+}
