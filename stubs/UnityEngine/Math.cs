@@ -94,7 +94,9 @@ namespace UnityEngine
 
     public static class Random
     {
-        static readonly System.Random random = new System.Random();
+        static System.Random random = new System.Random();
+
+        public static void InitState(int seed) => random = new System.Random(seed);
 
         /// <summary>An int from min up to, not including, max (min when max ≤ min).</summary>
         public static int Range(int min, int max) => max <= min ? min : random.Next(min, max);
