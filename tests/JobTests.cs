@@ -36,6 +36,32 @@ public class JobTests : GameTest
     }
 
     [Fact]
+    public void LevelIsBuiltFromItsConfigRows()
+    {
+        var waves = Creater.LevelEnemys.Select(w => w.Select(e => e.GetComponent<MyEnemyController>()).ToList()).ToList();
+        Assert.Equal(2, waves.Count);
+        string Kinds(List<MyEnemyController> wave) => string.Join(",", wave.Select(e => e.EnemyType));
+        Assert.Equal("Small,Small,Mid,Large", Kinds(waves[0]));
+        Assert.All(waves[0].Take(2), e => Assert.InRange(e.Value, 1, 2));
+        Assert.Equal(new[] { 2, 4 }, waves[0].Skip(2).Select(e => e.Value));
+        Assert.Equal("Small,Small,Mid,Mid,Large", Kinds(waves[1]));
+        Assert.Equal(new[] { 2, 2, 2, 2, 8 }, waves[1].Select(e => e.Value));
+        var all = waves.SelectMany(w => w).ToList();
+        Assert.Equal(all.Sum(e => e.Value), MyGameController.Instance.TargetScore);
+        Assert.All(all, e => Assert.Equal(588 / 9, e.HongBaoValue));
+        Assert.Single(all, e => e.PropType >= PropType.AsteroidsSpeedDown);
+        Assert.Equal(5, all.Count(e => e.PropType == PropType.YuanBao && e.YuanBaoValue == 588));
+        Assert.DoesNotContain(all, e => e.IsBoss);
+
+        Saved((UserInfo.LEVEL, 3));
+        var boss = Creater.LevelEnemys.Last().Select(e => e.GetComponent<MyEnemyController>()).ToList();
+        Assert.Equal(4, Creater.LevelEnemys.Count);
+        Assert.Equal("Large,Large", Kinds(boss));
+        Assert.All(boss, e => Assert.True(e.IsBoss && (e.Value == 16 || e.Value == 20)));
+        Assert.All(boss, e => Assert.EndsWith("wave-15", e.name));
+    }
+
+    [Fact]
     public void ShipIsKeptInsideItsBoundary()
     {
         Run("click StartBtn", "press 500 500", "drag 2000 3000");
@@ -110,7 +136,6 @@ public class JobTests : GameTest
         Play(() => Obj("BossWarn") != null);
         var boss = Creater.LevelEnemys[Creater.WaveIndex - 1];
         Assert.Equal(2, boss.Count);
-        Assert.All(boss, e => Assert.True(e.GetComponent<MyEnemyController>().IsBoss));
         Assert.All(boss, e => Assert.Equal(1.2f, e.transform.localScale.x, 3));
         Run("click BossWarnCloseBtn");
         Assert.Null(Obj("BossWarn"));
@@ -305,5 +330,71 @@ public class JobTests : GameTest
         Assert.Equal('2', validator.Validate(ref input, ref pos, '2'));
         Assert.Equal((char)0, validator.Validate(ref input, ref pos, 'a'));
         Assert.Equal(("42", 2), (input, pos));
+    }
+}
+
+/// <summary>The scene's components that the game's loop does not show on its own.</summary>
+public class ComponentTests : GameTest
+{
+    [Fact]
+    public void BackgroundPropsAsteroidsAndExplosionsMoveAndEnd()
+    {
+        var explosion = Object.Instantiate(Creater.asteroids[0].GetComponent<MyEnemyController>().explosion, Vector3.zero, Quaternion.identity);
+        var rock = Object.Instantiate(Creater.asteroids[2], new Vector3(0, 10, 0), Quaternion.identity);
+        var prop = Creater.GernerateProp(PropType.BulletHurtUp, rock.transform);
+        Run("wait 0.5");
+        Assert.Equal("火力增强", prop.GetComponentsInChildren<TMPro.TextMeshProUGUI>()[0].text);
+        Assert.Equal(9, prop.transform.position.y, 3);
+        Assert.NotEqual(Quaternion.identity.w, rock.transform.rotation.w);
+        Assert.NotNull(explosion);
+        Run("wait 0.6");
+        Assert.True(explosion == null);
+        Run("wait 0.9");
+        Assert.Equal(10 + 30 - 0.5f * Time.time, Obj("Background").transform.position.z, 3);
+    }
+
+    [Fact]
+    public void WeaponControllerDestroyByContactAndRandomRotator()
+    {
+        var gun = new GameObject("Gun");
+        gun.AddComponent<AudioSource>();
+        var weapon = gun.AddComponent<WeaponController>();
+        weapon.shot = Obj("Player").GetComponent<MyPlayerController>().Shots[0];
+        weapon.shotSpawn = gun.transform;
+        weapon.fireRate = 0.25f;
+        weapon.delay = 0.1f;
+        var seen = new System.Collections.Generic.HashSet<Bolt>();
+        for (int frame = 0; frame < 60; frame++)
+        {
+            Run("wait " + Host.FrameTime);
+            seen.UnionWith(Bolts);
+        }
+        Assert.Equal(4, seen.Count);
+
+        GameObject Hazard(Vector3 at)
+        {
+            var hazard = new GameObject("Hazard");
+            hazard.transform.position = at;
+            hazard.AddComponent<SphereCollider>();
+            hazard.AddComponent<Rigidbody>();
+            var contact = hazard.AddComponent<DestroyByContact>();
+            contact.scoreValue = 10;
+            contact.playerExplosion = weapon.shot;
+            var rotator = hazard.AddComponent<RandomRotator>();
+            rotator.tumble = 2;
+            return hazard;
+        }
+        var hit = Hazard(new Vector3(0, 3, 0));
+        Run("wait 0.05");
+        var spin = hit.GetComponent<Rigidbody>().angularVelocity;
+        Assert.InRange(spin.x * spin.x + spin.y * spin.y + spin.z * spin.z, 1e-6f, 4);
+        Run("wait 0.3");
+        Assert.True(hit == null);
+        Assert.Equal("得分: 10", Text("Score"));
+        var crash = Hazard(Obj("Player").transform.position);
+        Run("wait 0.05");
+        Assert.True(crash == null);
+        Assert.Null(Obj("Player"));
+        Assert.NotNull(Obj("Restart"));
     }
 }
