@@ -46,7 +46,7 @@ public static class Game
         return "";
     }
 
-    /// <summary>What the screen shows: ship, asteroids and props, then the canvas.</summary>
+    /// <summary>What the screen shows: ship, asteroids and props, then the canvas and its buttons.</summary>
     public static string Show()
     {
         var screen = new StringBuilder();
@@ -58,6 +58,7 @@ public static class Game
         foreach (var text in canvas.GetComponentsInChildren<TextMeshProUGUI>()) screen.AppendLine(text.name + ": " + text.text);
         foreach (var slider in canvas.GetComponentsInChildren<Slider>()) screen.AppendLine(slider.name + ": " + slider.value.ToString("0.00"));
         foreach (var time in canvas.GetComponentsInChildren<UIPropTime>()) screen.AppendLine(time.name + ": " + time.Logo.fillAmount.ToString("0.00"));
+        screen.AppendLine("buttons: " + string.Join(" ", Scene.Buttons.Where(b => b.Value.button.activeInHierarchy).Select(b => b.Key)));
         return screen.ToString();
     }
 }
