@@ -18,7 +18,6 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0,
         Escape = 27
     }
 
@@ -81,7 +80,8 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Console.WriteLine(message);
-        public static void LogError(object message) => Console.WriteLine("Error: " + message);
+        public static void LogError(object message)
+            => Console.WriteLine("Error: " + (message is Exception e ? e.GetType().FullName + ": " + e.Message : message));
     }
 
     public static class Application
