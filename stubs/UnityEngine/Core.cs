@@ -31,7 +31,7 @@ namespace UnityEngine
             if (obj is GameObject go) Host.destroys.Add((Time.time + t, go));
         }
         public static T FindObjectOfType<T>() where T : Object
-            => Host.LiveObjects().SelectMany(g => g.components).OfType<T>().FirstOrDefault();
+            => Host.Live<T>().FirstOrDefault();
 
         internal Object Copy() => (Object)MemberwiseClone();
     }
