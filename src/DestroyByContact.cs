@@ -28,12 +28,9 @@ public class DestroyByContact : MonoBehaviour
         {
             return;
         }
-        if (other.CompareTag("Enemy") && other.GetComponent<MyEnemyController>().Value <= 0)
+        if (explosion != null)
         {
-            if (explosion != null)
-            {
-                Instantiate(explosion, transform.position, transform.rotation);
-            }
+            Instantiate(explosion, transform.position, transform.rotation);
         }
 
         if (other.CompareTag("Player"))

@@ -94,7 +94,7 @@ public class MyEnemyController : MonoBehaviour
         {
             PropSprite.gameObject.SetActive(false);
         }
-        MainSprite.sprite = MainSprites[UnityEngine.Random.Range(1, MainSprites.Length)];
+        MainSprite.sprite = MainSprites[UnityEngine.Random.Range(0, MainSprites.Length)];
     }
 
     void SetSpeed()

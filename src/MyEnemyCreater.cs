@@ -179,7 +179,7 @@ public class MyEnemyCreater : MonoBehaviour
         System.Random random = new System.Random();
         for (int i = 0; i < gameObjects.Count; i++)
         {
-            int rIndex = random.Next(0, gameObjects.Count - 1);
+            int rIndex = random.Next(0, gameObjects.Count);
             if (rIndex != i)
             {
                 var obj = gameObjects[i];

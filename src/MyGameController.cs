@@ -27,7 +27,7 @@ public class MyGameController : MonoBehaviour
     public TextMeshProUGUI WeaponSpeedProgressText;
 
     private int currentScore;
-    private bool gameOver;
+    private static bool gameOver;
     public GameObject LogoObj;
     public GameObject LevelObj;
     public GameObject StartBtnObj;

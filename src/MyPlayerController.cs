@@ -53,7 +53,7 @@ public class MyPlayerController : MonoBehaviour
         #region 手动射击
         myTime += Time.deltaTime;
         boltIndex = 0;
-        if (Input.GetButton("Fire1") && myTime >= fireRate)
+        if (Input.GetButton("Fire1") && myTime >= (IsBulletSpeedUp ? 0.05f : fireRate))
         {
             if (GameConfig.Instance.CurrentWeaponHurt.Hurt >= 21)
             {
@@ -76,7 +76,6 @@ public class MyPlayerController : MonoBehaviour
             if (IsBulletSpeedUp)
             {
                 boltIndex = 4;
-                fireRate = 0.05f;
             }
             if (IsBulletHurtUp)
             {

@@ -29,15 +29,18 @@ public class UILevelComplete : MonoBehaviour
 
     void Start()
     {
-        // Falls back to the object tagged Player when either reference is left unassigned in the
-        // inspector.
+        // Falls back to the object tagged Player and to the game controller when either reference
+        // is left unassigned in the inspector.
         if (MyPlayerController == null || MyGameController == null)
         {
             GameObject PlayerGameObj = GameObject.FindWithTag("Player");
-            if (PlayerGameObj != null)
+            if (PlayerGameObj != null && MyPlayerController == null)
             {
                 MyPlayerController = PlayerGameObj.GetComponent<MyPlayerController>();
-                MyGameController = PlayerGameObj.GetComponent<MyGameController>();
+            }
+            if (MyGameController == null)
+            {
+                MyGameController = MyGameController.Instance;
             }
             if (MyPlayerController == null)
             {

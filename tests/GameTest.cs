@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using TMPro;
@@ -60,6 +61,19 @@ public abstract class GameTest : IDisposable
     }
 
     protected static Bolt[] Bolts => GameObject.FindGameObjectsWithTag("Untagged").Select(g => g.GetComponent<Bolt>()).Where(b => b != null).ToArray();
+
+    /// <summary>The bolts that are fired in the next second.</summary>
+    protected static HashSet<Bolt> FiredInASecond()
+    {
+        var old = Bolts;
+        var seen = new HashSet<Bolt>();
+        for (int frame = 0; frame < 60; frame++)
+        {
+            Run("wait " + Host.FrameTime);
+            seen.UnionWith(Bolts.Except(old));
+        }
+        return seen;
+    }
 
     /// <summary>
     /// The player's finger: the ship keeps to the bottom, under the target (the lowest asteroid in

@@ -84,12 +84,7 @@ public class JobTests : GameTest
         User.Score = 130;
         Assert.Contains("WeaponLevel: 武器（Lv5）", Run("show"));
         Assert.Contains("WeaponSpeedProgress: 130/150", Run("show"));
-        var seen = new HashSet<Bolt>();
-        for (int frame = 0; frame < 60; frame++)
-        {
-            Run("wait " + Host.FrameTime);
-            seen.UnionWith(Bolts.Where(b => b.Hurt == 5));
-        }
+        var seen = FiredInASecond();
         Assert.InRange(seen.Count, 6, 7);
         Assert.All(seen, b => Assert.StartsWith("Bolt2", b.name));
         Assert.All(seen, b => Assert.Equal("Bolt3", b.GetComponent<SpriteRenderer>().sprite.name));
@@ -144,6 +139,7 @@ public class JobTests : GameTest
     [Fact]
     public void LevelCompletePaysAndBringsTheNextLevel()
     {
+        Of<MyUIController>("MyCanvas").LevelCompleteObj.GetComponent<UILevelComplete>().MyPlayerController = null;
         Carrier();
         Run("click StartBtn");
         Play(() => Obj("LevelComplete") != null);
@@ -220,6 +216,8 @@ public class JobTests : GameTest
         Assert.Null(Obj(icon));
         Assert.False(ship.IsBulletSpeedUp || ship.IsBulletHurtUp);
         Assert.Equal(-1, MyEnemyController.BigEnemySpeed);
+        Run("press 500 200");
+        Assert.InRange(FiredInASecond().Count, 1, User.WeaponSpeed + 1);
     }
 
     [Fact]
@@ -253,7 +251,10 @@ public class JobTests : GameTest
     public void ShipHitEndsTheGameAndRestartKeepsTheSaves()
     {
         Saved((UserInfo.LEVEL, 2), (UserInfo.HONGBAO, 100));
-        Run("click StartBtn", "wait 1", "press 500 500");
+        Run("click StartBtn", "wait 1");
+        Creater.GernerateProp(PropType.AsteroidsSpeedDown, Obj("Player").transform);
+        Run("wait 0.05", "press 500 500");
+        Assert.Equal(-0.4f, MyEnemyController.BigEnemySpeed, 3);
         var rock = Enemies.OrderBy(e => e.transform.position.y).First().transform.position;
         var ship = Obj("Player").transform.position;
         Run($"drag {500 + (rock.x - ship.x) * 100} {500 + (rock.y - ship.y) * 100}", "wait 0.1");
@@ -266,6 +267,7 @@ public class JobTests : GameTest
         Assert.Equal("2", Text("Level"));
         Assert.Equal("100", Text("HongBao"));
         Assert.Equal(1, Time.timeScale);
+        Assert.Equal(-1, MyEnemyController.BigEnemySpeed);
     }
 
     [Fact]
@@ -363,13 +365,7 @@ public class ComponentTests : GameTest
         weapon.shotSpawn = gun.transform;
         weapon.fireRate = 0.25f;
         weapon.delay = 0.1f;
-        var seen = new System.Collections.Generic.HashSet<Bolt>();
-        for (int frame = 0; frame < 60; frame++)
-        {
-            Run("wait " + Host.FrameTime);
-            seen.UnionWith(Bolts);
-        }
-        Assert.Equal(4, seen.Count);
+        Assert.Equal(4, FiredInASecond().Count);
 
         GameObject Hazard(Vector3 at)
         {
@@ -379,6 +375,7 @@ public class ComponentTests : GameTest
             hazard.AddComponent<Rigidbody>();
             var contact = hazard.AddComponent<DestroyByContact>();
             contact.scoreValue = 10;
+            contact.explosion = Creater.asteroids[0].GetComponent<MyEnemyController>().explosion;
             contact.playerExplosion = weapon.shot;
             var rotator = hazard.AddComponent<RandomRotator>();
             rotator.tumble = 2;
@@ -390,6 +387,7 @@ public class ComponentTests : GameTest
         Assert.InRange(spin.x * spin.x + spin.y * spin.y + spin.z * spin.z, 1e-6f, 4);
         Run("wait 0.3");
         Assert.True(hit == null);
+        Assert.Equal(new Vector3(0, 3, 0), Obj("Explosion(Clone)").transform.position);
         Assert.Equal("得分: 10", Text("Score"));
         var crash = Hazard(Obj("Player").transform.position);
         Run("wait 0.05");
