@@ -59,9 +59,9 @@ public class MyEnemyController : MonoBehaviour
         }
         NumberText.text = Value.ToString();
         SetSprite();
-        BigEnemySpeed = -1;
-        MidEnemySpeed = -2;
-        SmallEnemySpeed = -3;
+        BigEnemySpeed = BigEnemySpeed_Default;
+        MidEnemySpeed = MidEnemySpeed_Default;
+        SmallEnemySpeed = SmallEnemySpeed_Default;
 
         rb = GetComponent<Rigidbody>();
 
