@@ -66,7 +66,7 @@ public struct Enemy
 
         // Example: "1,2,6;3,9;" → [[1,2,6],[3,9]]. The empty entry after the trailing ';' is
         // dropped.
-        var percent2DArray = ValuePercent.Split(new string[] { ";" }, StringSplitOptions.RemoveEmptyEntries)
+        return ValuePercent.Split(new string[] { ";" }, StringSplitOptions.RemoveEmptyEntries)
             .Select(x => x.Trim().Split(',')).ToArray()
             .Select(s =>
             {
@@ -77,8 +77,6 @@ public struct Enemy
                 }
                 return numArray.ToArray();
             }).ToArray();
-
-        return percent2DArray;
     }
 
 }

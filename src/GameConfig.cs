@@ -153,8 +153,7 @@ public class GameConfig : MonoBehaviour
     public Enemy GetWaveEnemy(int wave)
     {
         // Same matching rule as CurrentEnemy, but for any wave.
-        var enemy = EnemyList.FirstOrDefault(t => t.LevelNum >= UserInfo.Level && t.WavePart >= wave);
-        return enemy;
+        return EnemyList.FirstOrDefault(t => t.LevelNum >= UserInfo.Level && t.WavePart >= wave);
     }
 
 
@@ -178,8 +177,7 @@ public class GameConfig : MonoBehaviour
     public int GetPropLifeTime(PropType propType)
     {
         // Type in the JSON must equal the enum member name exactly.
-        var seconds = PropLifeTimeList.FirstOrDefault(t => t.Type == propType.ToString()).Seconds;
-        return seconds;
+        return PropLifeTimeList.FirstOrDefault(t => t.Type == propType.ToString()).Seconds;
     }
 
     #endregion

@@ -43,9 +43,8 @@ public struct Level
     public int TargetScore()
     {
         // Example: fourteen waves of 10 plus a Boss of 50 gives 190.
-        var score = Wave1 + Wave2 + Wave3 + Wave4 + Wave5 + Wave6 + Wave7 + Wave8 + Wave9 + Wave10
+        return Wave1 + Wave2 + Wave3 + Wave4 + Wave5 + Wave6 + Wave7 + Wave8 + Wave9 + Wave10
             + Wave11 + Wave12 + Wave13 + Wave14 + Boss;
-        return score;
     }
 
 

@@ -216,7 +216,7 @@ public class MyGameController : MonoBehaviour
     {
         scoreText.text = "得分: " + currentScore;
 
-        float targetPercent = (float)currentScore / (float)TargetScore;
+        float targetPercent = (float)currentScore / TargetScore;
         if (targetPercent <= 1)
         {
             ProgressSlider.value = targetPercent;

@@ -34,7 +34,6 @@ public class UIYuanBaoWindow : UIWindow
         // Cleared and then set, so only this window's handler receives the ad result.
         UnityAndroidHelper.Instance.OnVideoPlayEnd = null;
         UnityAndroidHelper.Instance.OnVideoPlayEnd = OnVideoPlayEnd;
-        Animator animator = this.GetComponent<Animator>();
         // Ads wait until the opening animation state exits. UIWindowShown only calls this for an
         // object named YuanBaoWindow.
         UIWindowShown.OnWindowShown = ShowAds;
